@@ -1,0 +1,22 @@
+using UnityEngine;
+public class ColorInfo : MonoBehaviour {
+    [SerializeField]
+    private Material material;
+
+    /// <summary>
+    /// Fills every material slot of the selected part with this material, keeping the slot count.
+    /// Does nothing when nothing is selected or the part has no MeshRenderer.
+    /// </summary>
+    public void ChangeMaterial() {
+        if (Coloring.currentClicked != null) {
+            MeshRenderer renderer = Coloring.currentClicked.GetComponent<MeshRenderer>();
+            if (!renderer)
+                return;
+            Material[] newMats = new Material[Coloring.currentClicked.GetComponent<MeshRenderer>().materials.Length];
+            for(int i = 0; i < Coloring.currentClicked.GetComponent<MeshRenderer>().materials.Length; ++i) {
+                newMats[i] = material;
+            }
+            Coloring.currentClicked.GetComponent<MeshRenderer>().materials = newMats;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class FollowCamera : MonoBehaviour {
+    [SerializeField] public Camera camera;
+
+    void Update() {
+        // Fixed 50-degree pitch and no roll; only the camera's yaw is followed.
+        Vector3 e = new Vector3(50, camera.transform.eulerAngles.y, 0);
+        transform.eulerAngles = e;
+    }
+}
