@@ -8,10 +8,10 @@ public class HintsManagerBunk: MonoBehaviour
 
     private void Awake()
     {
-        // This class never writes the key, so these hints show on every Awake until something
-        // stores 1.
+        // The flag is saved before showing, so these hints appear only on the first run.
         if(PlayerPrefs.GetInt("hintTextShowMenu") != 1)
         {
+            PlayerPrefs.SetInt("hintTextShowMenu", 1);
             hintArrow.SetActive(true);
             hintTextShowMenu.SetActive(true);
         }

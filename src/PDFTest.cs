@@ -106,7 +106,7 @@ public class PDFTest : MonoBehaviour {
         someText.Alignment = Element.ALIGN_CENTER;
         document.Add(someText);
         myFont = new iTextSharp.text.Font(baseFont, 14f, iTextSharp.text.Font.NORMAL);
-        document.Add(Chunk.NEWLINE);
+        document.Add(Chunk.Newline);
         Paragraph dateParag = new Paragraph(date, myFont);
         dateParag.Alignment = Element.ALIGN_LEFT;
         document.Add(dateParag);
@@ -149,7 +149,7 @@ public class PDFTest : MonoBehaviour {
         bool done = document.Add(image);
 
         if (done) {
-            document.Add(Chunk.NEWLINE);
+            document.Add(Chunk.Newline);
             ScreenshotGenerator.ChangeCameraTo3();
             print("Taking screen...");
             ScreenshotGenerator.TakeScreenShot();
@@ -166,7 +166,7 @@ public class PDFTest : MonoBehaviour {
                 image = iTextSharp.text.Image.GetInstance(imgPath);
                 image.Alignment = Element.ALIGN_CENTER;
                 image.ScaleToFit(300, 300);
-                document.Add(Chunk.NEWLINE);
+                document.Add(Chunk.Newline);
                 document.Add(image);
             }
         }
