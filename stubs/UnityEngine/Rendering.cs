@@ -100,12 +100,11 @@ namespace UnityEngine {
 
     public class RenderTexture : Object {
         public static RenderTexture active;
-        public readonly int width, height, depth;
+        public readonly int width, height;
         internal readonly byte[] pixels;
         public RenderTexture(int width, int height, int depth) {
             this.width = width;
             this.height = height;
-            this.depth = depth;
             pixels = new byte[width * height * 3];
         }
     }
