@@ -14,8 +14,7 @@ public class Coloring : MonoBehaviour {
             if (Physics.Raycast(ray, out hit, Mathf.Infinity)) {
                 // Keep the old selection before overwriting it so its highlight can be cleared.
                 previousClicked = currentClicked;
-                GameObject obj = hit.collider.gameObject;
-                currentClicked = obj;
+                currentClicked = hit.collider.gameObject;
 
                 // Clicking the same part again toggles green and white; any other color is left as
                 // it is.

@@ -5,7 +5,6 @@ public class FollowCamera : MonoBehaviour {
 
     void Update() {
         // Fixed 50-degree pitch and no roll; only the camera's yaw is followed.
-        Vector3 e = new Vector3(50, camera.transform.eulerAngles.y, 0);
-        transform.eulerAngles = e;
+        transform.eulerAngles = new Vector3(50, camera.transform.eulerAngles.y, 0);
     }
 }

@@ -51,11 +51,9 @@ public class Interactable : MonoBehaviour {
             // snapped to straight down. Pitch readings above 300, looking upward, are reset to
             // level.
             if (cam.transform.eulerAngles.z >= 170) {
-                Vector3 e = new Vector3(90, cam.transform.localEulerAngles.y, cam.transform.localEulerAngles.z);
-                cam.transform.localEulerAngles = e;
+                cam.transform.localEulerAngles = new Vector3(90, cam.transform.localEulerAngles.y, cam.transform.localEulerAngles.z);
             } else if (cam.transform.eulerAngles.x > 300) {
-                Vector3 e = new Vector3(0, cam.transform.localEulerAngles.y, cam.transform.localEulerAngles.z);
-                cam.transform.localEulerAngles = e;
+                cam.transform.localEulerAngles = new Vector3(0, cam.transform.localEulerAngles.y, cam.transform.localEulerAngles.z);
             }
 
             cam.transform.Translate(new Vector3(0, 0, -distanceToTarget));

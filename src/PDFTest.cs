@@ -77,7 +77,6 @@ public class PDFTest : MonoBehaviour {
         orderFor = fileName;
         string[] fileNames = fileName.Split(' ');
         string fileN = "";
-        string res = fileName;
         if (fileNames.Length > 1) {
             foreach (string n in fileNames) {
                 fileN += n + "_";
@@ -100,9 +99,9 @@ public class PDFTest : MonoBehaviour {
 
         FileStream fStream = new FileStream(localFolder, FileMode.Create);
         Document document = new Document();
-        PdfWriter writer = PdfWriter.GetInstance(document, fStream);
+        PdfWriter.GetInstance(document, fStream);
         document.Open();
-        Paragraph someText = new Paragraph(res, myFont);
+        Paragraph someText = new Paragraph(fileName, myFont);
         someText.Alignment = Element.ALIGN_CENTER;
         document.Add(someText);
         myFont = new iTextSharp.text.Font(baseFont, 14f, iTextSharp.text.Font.NORMAL);
@@ -146,9 +145,7 @@ public class PDFTest : MonoBehaviour {
         image.Alignment = Element.ALIGN_CENTER;
         image.ScaleToFit(300, 300);
         // The later screenshots are added only if the previous image was added.
-        bool done = document.Add(image);
-
-        if (done) {
+        if (document.Add(image)) {
             document.Add(Chunk.Newline);
             ScreenshotGenerator.ChangeCameraTo3();
             print("Taking screen...");
@@ -180,7 +177,6 @@ public class PDFTest : MonoBehaviour {
     IEnumerator TakeScreenshotAndShare() {
         // The share sheet opens only after the current frame has finished rendering.
         yield return new WaitForEndOfFrame();
-        string filePath = sharePath;
-        new NativeShare().AddFile(filePath).SetText("Заказ " + orderFor).Share();
+        new NativeShare().AddFile(sharePath).SetText("Заказ " + orderFor).Share();
     }
 }

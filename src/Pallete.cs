@@ -21,8 +21,7 @@ public class Pallete : MonoBehaviour, IDragHandler {
         }
         if (canDrag) {
             // Moves only along x, by the pointer delta in screen pixels.
-            Vector3 e = new Vector3(transform.position.x + eventData.delta.x, transform.position.y, transform.position.z);
-            transform.position = e;
+            transform.position = new Vector3(transform.position.x + eventData.delta.x, transform.position.y, transform.position.z);
         }
     }
 }
