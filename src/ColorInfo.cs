@@ -12,11 +12,11 @@ public class ColorInfo : MonoBehaviour {
             MeshRenderer renderer = Coloring.currentClicked.GetComponent<MeshRenderer>();
             if (!renderer)
                 return;
-            Material[] newMats = new Material[Coloring.currentClicked.GetComponent<MeshRenderer>().materials.Length];
-            for(int i = 0; i < Coloring.currentClicked.GetComponent<MeshRenderer>().materials.Length; ++i) {
+            Material[] newMats = new Material[renderer.materials.Length];
+            for(int i = 0; i < renderer.materials.Length; ++i) {
                 newMats[i] = material;
             }
-            Coloring.currentClicked.GetComponent<MeshRenderer>().materials = newMats;
+            renderer.materials = newMats;
         }
     }
 }
