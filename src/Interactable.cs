@@ -45,8 +45,8 @@ public class Interactable : MonoBehaviour {
             // Orbit step: move the camera to one unit above the target, rotate it, then back it
             // off by distanceToTarget along its own view axis.
             cam.transform.position = target.position + Vector3.up;
-            cam.transform.Rotate(new Vector3(1, 0, 0), yRotStep);
-            cam.transform.Rotate(new Vector3(0, 1, 0), xRotStep, Space.World);
+            cam.transform.Rotate(Vector3.right, yRotStep);
+            cam.transform.Rotate(Vector3.up, xRotStep, Space.World);
             // A roll reading of 170 or more means the rotation went past vertical, so pitch is
             // snapped to straight down. Pitch readings above 300, looking upward, are reset to
             // level.
