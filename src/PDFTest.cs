@@ -88,16 +88,16 @@ public class PDFTest : MonoBehaviour {
         string day = DateTime.Now.ToString("dd-MM-yyyy_HH-mm");
         string date = "Date: " + DateTime.Now.ToString("dd/MM/yyyy HH:mm");
         fileN += day;
-        string localFolder = Application.persistentDataPath + "/" + fileN + ".pdf";
+        string filePath = Application.persistentDataPath + "/" + fileN + ".pdf";
         // Share() sends whatever path was stored here last.
-        sharePath = localFolder;
+        sharePath = filePath;
         
-        textFileSavedTo.text = "Ваш файл сохранен в " + localFolder;
+        textFileSavedTo.text = "Ваш файл сохранен в " + filePath;
         // Built-in Courier with CP1252 encoding, so the text is limited to that character set.
         BaseFont baseFont = BaseFont.CreateFont(BaseFont.COURIER, BaseFont.CP1252, false);
         iTextSharp.text.Font myFont = new iTextSharp.text.Font(baseFont, 18f, iTextSharp.text.Font.BOLD);
 
-        FileStream fStream = new FileStream(localFolder, FileMode.Create);
+        FileStream fStream = new FileStream(filePath, FileMode.Create);
         Document document = new Document();
         PdfWriter.GetInstance(document, fStream);
         document.Open();
